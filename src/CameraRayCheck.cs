@@ -1,0 +1,49 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class CameraRayCheck : MonoBehaviour
+{
+    private int targetMask;
+    private Tweener doFade;
+    private bool isFade;
+    private Player target;
+    private Transform wall;
+    void Start ()
+    {
+        targetMask = LayerMask.GetMask("Wall");
+        target = FindObjectOfType<Player>();
+    }
+	void Update ()
+    {
+        if (target==null)
+        {
+            target = FindObjectOfType<Player>();
+            return;
+        }
+        RaycastHit hit;
+        if (Physics.Raycast(transform.position, target.transform.position- transform.position,out hit, 100,targetMask))
+        {
+            if (hit.transform != wall)
+            {
+                if (wall != null)
+                {
+                    doFade.PlayBackwards();
+                }
+                var item = hit.transform.GetComponent<MeshRenderer>();
+
+                doFade = item.material.DOFade(0.5f, 0.5f);
+                doFade.SetAutoKill(false);
+                wall = hit.transform;
+            }
+            else
+            {
+                doFade.PlayForward();
+            }
+        }
+        else
+        {
+            doFade.PlayBackwards();
+        }
+
+    }
+}

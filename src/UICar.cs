@@ -1,0 +1,58 @@
+using MiniFramework;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class UICar : UIPanel
+{
+	private UIHide uIHide;
+
+	private Button button;
+
+	public GameObject effect;
+
+	public GameObject newIcon;
+
+	public override void Close()
+	{
+		uIHide.Hide();
+	}
+
+	public override void Open()
+	{
+		uIHide.Show();
+	}
+
+	public override void Refresh()
+	{
+	}
+
+	private void Start()
+	{
+		uIHide = GetComponent<UIHide>();
+		button = GetComponent<Button>();
+		// Unlike the skin and backpack buttons, this one leaves the total score panel open.
+		button.onClick.AddListener(delegate
+		{
+			MonoSingleton<UIManager>.Instance.Open<UICarPanel>();
+			MonoSingleton<UIManager>.Instance.Close<UISkin>();
+			MonoSingleton<UIManager>.Instance.Close<UICar>();
+			MonoSingleton<UIManager>.Instance.Close<UIBackpack>();
+			effect.SetActive(value: false);
+			newIcon.SetActive(value: false);
+		});
+		// Slides back in on every scene load; the handler is never removed.
+		SceneManager.sceneLoaded += OnSceneLoad;
+		// A "NewCar" event shows the marker until the player opens the car panel.
+		Singleton<EventManager>.Instance.Regist("NewCar", delegate
+		{
+			effect.SetActive(value: true);
+			newIcon.SetActive(value: true);
+		});
+	}
+
+	private void OnSceneLoad(Scene scnen, LoadSceneMode mode)
+	{
+		Open();
+	}
+}
