@@ -40,7 +40,7 @@ public class CameraRayCheck : MonoBehaviour
                 doFade.PlayForward();
             }
         }
-        else
+        else if (wall != null)
         {
             doFade.PlayBackwards();
         }

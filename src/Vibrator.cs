@@ -17,14 +17,12 @@ public class Vibrator
     /// </summary>
     [DllImport("__Internal")]
     private static extern void setVibratorPopIOS();
-    /// <summary>
-    /// Peek and Pop have empty bodies and do nothing here; callers still check the vibration
-    /// setting.
-    /// </summary>
     public static void Peek()
     {
+        setVibratorPeekIOS();
     }
     public static void Pop()
     {
+        setVibratorPopIOS();
     }
 }

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.EventSystems.IEventSystemHandler.
+namespace UnityEngine.EventSystems
+{
+    public interface IEventSystemHandler
+    {
+    }
+}
