@@ -110,7 +110,7 @@ public static class Host
         string[] names = path.Split('/');
         foreach (GameObject root in Engine.RootObjects())
         {
-            GameObject found = names.Length == 1 ? Search(root.transform, names[0]) : Descend(root, names);
+            GameObject found = Search(root.transform, names);
             if (found != null)
             {
                 return found;
@@ -119,36 +119,23 @@ public static class Host
         return null;
     }
 
-    private static GameObject Descend(GameObject root, string[] names)
+    private static GameObject Search(Transform t, string[] names)
     {
-        Transform t = root.name == names[0] ? root.transform : null;
-        for (int i = 1; i < names.Length && t != null; i++)
+        Transform found = t.name == names[0] ? t : null;
+        for (int i = 1; i < names.Length && found != null; i++)
         {
             Transform next = null;
-            for (int c = 0; c < t.childCount && next == null; c++)
+            for (int c = 0; c < found.childCount && next == null; c++)
             {
-                next = t.GetChild(c).name == names[i] ? t.GetChild(c) : null;
+                next = found.GetChild(c).name == names[i] ? found.GetChild(c) : null;
             }
-            t = next;
+            found = next;
         }
-        return t?.gameObject;
-    }
-
-    private static GameObject Search(Transform t, string name)
-    {
-        if (t.name == name)
+        for (int c = 0; c < t.childCount && found == null; c++)
         {
-            return t.gameObject;
+            found = Search(t.GetChild(c), names)?.transform;
         }
-        for (int c = 0; c < t.childCount; c++)
-        {
-            GameObject found = Search(t.GetChild(c), name);
-            if (found != null)
-            {
-                return found;
-            }
-        }
-        return null;
+        return found?.gameObject;
     }
 
     public static string Show(GameObject go)

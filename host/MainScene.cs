@@ -99,7 +99,8 @@ public static class MainScene
         UIBackpackPanel panel = HiddenPanel<UIBackpackPanel>("UIBackpackPanel", ui);
         panel.btClose = Ui<Button>("btClose", panel.transform);
         ToggleGroup group = panel.gameObject.AddComponent<ToggleGroup>();
-        panel.backpacks = Many("backpack", 9, n => Toggle(n, panel.transform, group, true));
+        Transform list = Go("backpacks", panel.transform, typeof(RectTransform)).transform;
+        panel.backpacks = Many("backpack", 9, n => Toggle(n, list, group, true));
         panel.curAdd = Label("curAdd", panel.transform);
     }
 
@@ -108,7 +109,8 @@ public static class MainScene
         UICarPanel panel = HiddenPanel<UICarPanel>("UICarPanel", ui);
         panel.btClose = Ui<Button>("btClose", panel.transform);
         ToggleGroup group = panel.gameObject.AddComponent<ToggleGroup>();
-        panel.cars = Many("car", 9, n => Toggle(n, panel.transform, group, true));
+        Transform list = Go("cars", panel.transform, typeof(RectTransform)).transform;
+        panel.cars = Many("car", 9, n => Toggle(n, list, group, true));
         panel.effects = Many("effect", 9, n => Hidden(Go(n, panel.transform, typeof(RectTransform))));
         panel.btRangeUnlock = Ui<Button>("btRangeUnlock", panel.transform);
         panel.btVideo = Ui<Button>("btVideo", panel.transform);
@@ -156,7 +158,7 @@ public static class MainScene
         {
             Button gift = Ui<Button>(n, panel.transform);
             Go("box", gift.transform, typeof(RectTransform));
-            Label("Text", Go("coin", gift.transform, typeof(RectTransform)).transform);
+            Label("coin", gift.transform);
             Transform previews = Go("previews", Go("skin", gift.transform, typeof(RectTransform)).transform, typeof(RectTransform)).transform;
             Children(previews, "preview", 26, typeof(RectTransform));
             return gift;

@@ -39,16 +39,17 @@ namespace UnityEngine
         {
             T copy = Copy(original, out GameObject root);
             Engine.Place(root, parent);
+            root.Refresh();
             return copy;
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object
         {
             T copy = Copy(original, out GameObject root);
-            root.transform.localPosition = Vector3.zero;
             Engine.Place(root, parent);
             root.transform.position = position;
             root.transform.rotation = rotation;
+            root.Refresh();
             return copy;
         }
 

@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using MiniFramework;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh world for each test, with its own save folder, built and driven through the host.
+/// </summary>
+public abstract class Play : IDisposable
+{
+    private readonly TextWriter console = Console.Out;
+    private readonly string save = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid());
+    protected readonly StringWriter log = new StringWriter();
+
+    protected Play()
+    {
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", save);
+        Console.SetOut(log);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        if (Directory.Exists(save))
+        {
+            Directory.Delete(save, true);
+        }
+        Assert.DoesNotContain("Exception", log.ToString());
+    }
+
+    protected static PlayerData Data => GameManager.Instance.playerData;
+
+    protected static void Saved(Action<PlayerData> change)
+    {
+        PlayerData data = new PlayerData().Init();
+        change(data);
+        data.Save();
+    }
+
+    protected void Start(string scene = "Main", int seed = 1)
+    {
+        Host.Start(scene);
+        UnityEngine.Random.InitState(seed);
+        Do("wait 5");
+    }
+
+    protected static void Do(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            Host.Run(command);
+        }
+    }
+
+    protected static void Walk(string axis, int value, int frames)
+    {
+        Do($"axis {axis} {value}", $"wait {frames}", $"axis {axis} 0");
+    }
+
+    protected static GameObject Find(string path) => Host.Find(path);
+
+    protected static T Get<T>(string path) => Find(path).GetComponent<T>();
+
+    protected static bool Active(string path) => Find(path).activeInHierarchy;
+
+    protected static string Text(string path) => Get<UnityEngine.UI.Text>(path).text;
+
+    protected static T Panel<T>() where T : UIPanel => UIManager.Instance.GetPanel<T>();
+
+    protected static void Win()
+    {
+        Walk("Vertical", 1, 130);
+        Do("wait 200");
+    }
+}
