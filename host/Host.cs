@@ -43,6 +43,19 @@ public static class Host
             Console.WriteLine("no object named " + (w.Length > 1 ? w[1] : "(none)"));
             return true;
         }
+        try
+        {
+            return Execute(w, target);
+        }
+        catch (Exception e)
+        {
+            Debug.LogException(e);
+            return true;
+        }
+    }
+
+    private static bool Execute(string[] w, GameObject target)
+    {
         switch (w[0])
         {
             case "wait":

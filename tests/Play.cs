@@ -40,11 +40,11 @@ public abstract class Play : IDisposable
         data.Save();
     }
 
-    protected void Start(string scene = "Main", int seed = 1)
+    protected void Start(string scene = "Main", int seed = 1, int frames = 5)
     {
         Host.Start(scene);
         UnityEngine.Random.InitState(seed);
-        Do("wait 5");
+        Do("wait " + frames);
     }
 
     protected static void Do(params string[] commands)
