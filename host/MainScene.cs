@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using MiniFramework;
 using UnityEngine;
 using UnityEngine.UI;
@@ -94,13 +95,18 @@ public static class MainScene
         carousel.btRight = Ui<Button>("btRight", carousel.transform);
     }
 
+    private static List<Toggle> OwnedList(Component panel, string list, string prefix)
+    {
+        ToggleGroup group = panel.gameObject.AddComponent<ToggleGroup>();
+        Transform parent = Go(list, panel.transform, typeof(RectTransform)).transform;
+        return Many(prefix, 9, n => Toggle(n, parent, group, true));
+    }
+
     private static void BackpackPanel(Transform ui)
     {
         UIBackpackPanel panel = HiddenPanel<UIBackpackPanel>("UIBackpackPanel", ui);
         panel.btClose = Ui<Button>("btClose", panel.transform);
-        ToggleGroup group = panel.gameObject.AddComponent<ToggleGroup>();
-        Transform list = Go("backpacks", panel.transform, typeof(RectTransform)).transform;
-        panel.backpacks = Many("backpack", 9, n => Toggle(n, list, group, true));
+        panel.backpacks = OwnedList(panel, "backpacks", "backpack");
         panel.curAdd = Label("curAdd", panel.transform);
     }
 
@@ -108,9 +114,7 @@ public static class MainScene
     {
         UICarPanel panel = HiddenPanel<UICarPanel>("UICarPanel", ui);
         panel.btClose = Ui<Button>("btClose", panel.transform);
-        ToggleGroup group = panel.gameObject.AddComponent<ToggleGroup>();
-        Transform list = Go("cars", panel.transform, typeof(RectTransform)).transform;
-        panel.cars = Many("car", 9, n => Toggle(n, list, group, true));
+        panel.cars = OwnedList(panel, "cars", "car");
         panel.effects = Many("effect", 9, n => Hidden(Go(n, panel.transform, typeof(RectTransform))));
         panel.btRangeUnlock = Ui<Button>("btRangeUnlock", panel.transform);
         panel.btVideo = Ui<Button>("btVideo", panel.transform);

@@ -163,6 +163,7 @@ public class JobTests : Play
         Win();
         Do("wait 80");
         Assert.True(Active("UI/UIBackpackReward/BackpackContent/backpack1"));
+        Assert.Equal(0, Data.backpackProcess);
         Do("click UI/UIBackpackReward/btGet");
         Assert.Equal(new[] { 0, 1 }, Data.unlockedBackpackID);
         Assert.Equal(1, Data.backpackID);

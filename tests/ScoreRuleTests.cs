@@ -80,19 +80,4 @@ public class ScoreRuleTests : Play
         Assert.Contains("scene loaded: level_2", log.ToString());
         Assert.False(Active("UI/UIFailPanel"));
     }
-
-    [Fact]
-    public void FullBackpackProgressOpensTheRewardAndStartsOver()
-    {
-        Saved(d => d.backpackProcess = 88);
-        Start();
-        Win();
-        Do("wait 80");
-        Assert.True(Active("UI/UIBackpackReward"));
-        Assert.Equal(0, Data.backpackProcess);
-        Assert.Equal("100%", Text("UI/UISuccessPanel/backpackProcess"));
-        Do("click UI/UIBackpackReward/btNo");
-        Assert.False(Active("UI/UIBackpackReward"));
-        Assert.Equal(new[] { 0 }, Data.unlockedBackpackID);
-    }
 }

@@ -93,7 +93,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField));
-                    if (serialized && f.FieldType.IsClass && f.FieldType.IsSerializable && !typeof(Delegate).IsAssignableFrom(f.FieldType) && f.GetValue(c) is null)
+                    if (serialized && f.FieldType.IsClass && f.FieldType.IsSerializable && f.FieldType.GetConstructor(Type.EmptyTypes) != null && f.GetValue(c) is null)
                     {
                         f.SetValue(c, Activator.CreateInstance(f.FieldType));
                     }
