@@ -65,8 +65,9 @@ public class JobTests : Play
             Do("axis Horizontal 1", "wait 1");
             warned |= Active("Guard/warning");
         }
-        Do("axis Horizontal 0", "wait 300");
+        string vibration = NativeOutput(() => Do("axis Horizontal 0", "wait 300"));
         Assert.True(warned);
+        Assert.Contains("vibrate: pop", vibration);
         Assert.True(Get<Player>("Player(Clone)").failed);
         Assert.True(Get<Rigidbody>("Door").isKinematic);
         Assert.Equal("Talk", Get<Animator>("Guard/model").state);

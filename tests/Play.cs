@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 using MiniFramework;
 using UnityEngine;
 using Xunit;
@@ -29,6 +30,41 @@ public abstract class Play : IDisposable
             Directory.Delete(save, true);
         }
         Assert.DoesNotContain("Exception", log.ToString());
+    }
+
+    [DllImport("libc")]
+    private static extern int open(string path, int flags, int mode);
+
+    [DllImport("libc")]
+    private static extern int dup(int fd);
+
+    [DllImport("libc")]
+    private static extern int dup2(int fd, int target);
+
+    [DllImport("libc")]
+    private static extern int close(int fd);
+
+    /// <summary>
+    /// What native code, such as the vibration library, prints to standard output while run runs.
+    /// </summary>
+    protected string NativeOutput(Action run)
+    {
+        string file = Path.Combine(save, "stdout.txt");
+        Directory.CreateDirectory(save);
+        int fd = open(file, 577, 420);
+        int saved = dup(1);
+        dup2(fd, 1);
+        try
+        {
+            run();
+        }
+        finally
+        {
+            dup2(saved, 1);
+            close(saved);
+            close(fd);
+        }
+        return File.ReadAllText(file);
     }
 
     protected static PlayerData Data => GameManager.Instance.playerData;
