@@ -6,7 +6,6 @@ namespace DG.Tweening
     public abstract class Tween
     {
         internal UnityEngine.Object target;
-        internal bool hasTarget;
         internal float duration;
         internal float delay;
         internal int loops = 1;
@@ -76,7 +75,7 @@ namespace DG.Tweening
             {
                 return;
             }
-            if (hasTarget && target == null)
+            if (target is not null && target == null)
             {
                 killed = true;
                 return;

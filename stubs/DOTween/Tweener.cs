@@ -11,7 +11,6 @@ namespace DG.Tweening
         internal Tweener(UnityEngine.Object target, float duration, Func<(Action<float>, float)> begin)
         {
             this.target = target;
-            hasTarget = target is not null;
             this.duration = duration;
             this.begin = begin;
             DOTween.Add(this);

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Component: the object it sits on, the look-ups, and the engine's messages.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
