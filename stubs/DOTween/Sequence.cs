@@ -16,7 +16,6 @@ namespace DG.Tweening
         public Sequence Append(Tween t)
         {
             t.inSequence = true;
-            t.autoKill = false;
             tweens.Add(t);
             return this;
         }

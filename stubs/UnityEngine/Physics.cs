@@ -34,14 +34,14 @@ namespace UnityEngine
             List<Collider> all = Colliders();
             Dictionary<(Collider, Collider), bool> now = new Dictionary<(Collider, Collider), bool>();
             List<(Collider, Collider, bool)> raised = new List<(Collider, Collider, bool)>();
+            bool[] body = all.ConvertAll(c => c.GetComponentInParent<Rigidbody>() is not null).ToArray();
             for (int i = 0; i < all.Count; i++)
             {
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i];
                     Collider b = all[j];
-                    bool bodies = a.GetComponentInParent<Rigidbody>() is not null || b.GetComponentInParent<Rigidbody>() is not null;
-                    if (a.gameObject == b.gameObject || !bodies || !Overlap(a, b))
+                    if (a.gameObject == b.gameObject || !(body[i] || body[j]) || !Overlap(a, b))
                     {
                         continue;
                     }
