@@ -9,10 +9,16 @@ public class Car : MonoBehaviour
     public AudioClip audioClip;
     public Vector3 targetPos;
     static TweenCallback ok;
+    private System.Action<object[]> onChangeCar;
 	void Start ()
     {
         SkinInit();
-        Singleton<EventManager>.Instance.Regist("ChangeCar", (data) => { SkinInit(); });
+        onChangeCar = (data) => { SkinInit(); };
+        Singleton<EventManager>.Instance.Regist("ChangeCar", onChangeCar);
+    }
+    private void OnDestroy()
+    {
+        Singleton<EventManager>.Instance.UnRegist("ChangeCar", onChangeCar);
     }
     private void Update()
     {

@@ -43,7 +43,7 @@ public class UIBackpack : UIPanel
 			effect.SetActive(value: false);
 			newIcon.SetActive(value: false);
 		});
-		// Slides back in on every scene load; the handler is never removed.
+		// Slides back in on every scene load until the button is destroyed.
 		SceneManager.sceneLoaded += OnSceneLoad;
 		// Any "NewBackpack" event lights the marker until the button is pressed.
 		Singleton<EventManager>.Instance.Regist("NewBackpack", delegate
@@ -51,6 +51,11 @@ public class UIBackpack : UIPanel
 			effect.SetActive(value: true);
 			newIcon.SetActive(value: true);
 		});
+	}
+
+	private void OnDestroy()
+	{
+		SceneManager.sceneLoaded -= OnSceneLoad;
 	}
 
 	private void OnSceneLoad(Scene scnen, LoadSceneMode mode)

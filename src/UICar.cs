@@ -41,7 +41,7 @@ public class UICar : UIPanel
 			effect.SetActive(value: false);
 			newIcon.SetActive(value: false);
 		});
-		// Slides back in on every scene load; the handler is never removed.
+		// Slides back in on every scene load until the button is destroyed.
 		SceneManager.sceneLoaded += OnSceneLoad;
 		// A "NewCar" event shows the marker until the player opens the car panel.
 		Singleton<EventManager>.Instance.Regist("NewCar", delegate
@@ -49,6 +49,11 @@ public class UICar : UIPanel
 			effect.SetActive(value: true);
 			newIcon.SetActive(value: true);
 		});
+	}
+
+	private void OnDestroy()
+	{
+		SceneManager.sceneLoaded -= OnSceneLoad;
 	}
 
 	private void OnSceneLoad(Scene scnen, LoadSceneMode mode)

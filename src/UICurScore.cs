@@ -30,6 +30,11 @@ public class UICurScore : UIPanel
 		SceneManager.sceneLoaded += OnSceneLoad;
 	}
 
+	private void OnDestroy()
+	{
+		SceneManager.sceneLoaded -= OnSceneLoad;
+	}
+
 	private void OnSceneLoad(Scene scnen, LoadSceneMode mode)
 	{
 		Close();

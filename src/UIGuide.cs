@@ -18,6 +18,11 @@ public class UIGuide : UIPanel
 		SceneManager.sceneLoaded += OnSceneLoad;
 	}
 
+	private void OnDestroy()
+	{
+		SceneManager.sceneLoaded -= OnSceneLoad;
+	}
+
 	/// <summary>
 	/// Every scene load brings the hint back and starts its music clip.
 	/// </summary>

@@ -23,6 +23,11 @@ public class UIMask : UIPanel
         image.color = new Color(0, 0, 0, 1);
     }
 
+    private void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnSceneLoad;
+    }
+
     private void OnSceneLoad(Scene scnen, LoadSceneMode mode)
     {
         // Reactivated first because the fade's completion deactivates the object; the tween needs

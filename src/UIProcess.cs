@@ -69,6 +69,11 @@ public class UIProcess : UIPanel
 		SceneManager.sceneLoaded += OnSceneLoad;
 	}
 
+	private void OnDestroy()
+	{
+		SceneManager.sceneLoaded -= OnSceneLoad;
+	}
+
 	private void OnSceneLoad(Scene scnen, LoadSceneMode mode)
 	{
 		Close();

@@ -52,6 +52,11 @@ public class UISkin : UIPanel
 		});
 	}
 
+	private void OnDestroy()
+	{
+		SceneManager.sceneLoaded -= OnSceneLoad;
+	}
+
 	private void OnSceneLoad(Scene scnen, LoadSceneMode mode)
 	{
 		Open();

@@ -32,9 +32,14 @@ public class UITotalScore : UIPanel
     private void Start()
     {
         uIHide = GetComponent<UIHide>();
-        // Subscribes on every Start and never unsubscribes, so the panel reopens after each scene
-        // load for as long as it exists.
+        // Subscribes on Start and unsubscribes on destroy, so the panel reopens after each scene load
+        // for as long as it exists.
         SceneManager.sceneLoaded += OnSceneLoad;
+    }
+
+    private void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnSceneLoad;
     }
 
     private void OnSceneLoad(Scene scnen, LoadSceneMode mode)

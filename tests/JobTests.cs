@@ -1,5 +1,6 @@
 using MiniFramework;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -128,6 +129,7 @@ public class JobTests : Play
     public void FailPanelAgainReplaysTheSameSubLevel()
     {
         Start(seed: 3);
+        int dead = DeadHandlers("ChangeCar");
         string subLevel = Find("Level").transform.GetChild(0).name;
         Walk("Horizontal", -1, 30);
         Win();
@@ -139,6 +141,7 @@ public class JobTests : Play
             Assert.Equal(subLevel, Find("Level").transform.GetChild(0).name);
         }
         Assert.False(Active("UI/UIFailPanel"));
+        Assert.Equal(dead, DeadHandlers("ChangeCar"));
     }
 
     [Fact]
@@ -301,6 +304,10 @@ public class JobTests : Play
         Start("Entry");
         Do("gui 200 550", "wait 2");
         Assert.Contains("scene loaded: SocialDemo", log.ToString());
+        Start();
+        SceneManager.LoadScene("Entry");
+        Do("wait 2", "gui 200 150", "wait 2");
+        Assert.Equal(0, DeadHandlers());
     }
 
     [Fact]

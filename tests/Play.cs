@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using MiniFramework;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -94,6 +98,18 @@ public abstract class Play : IDisposable
     protected static void Walk(string axis, int value, int frames)
     {
         Do($"axis {axis} {value}", $"wait {frames}", $"axis {axis} 0");
+    }
+
+    /// <summary>
+    /// How many handlers of sceneLoaded, or of the game's event of that name, belong to destroyed objects.
+    /// </summary>
+    protected static int DeadHandlers(string eventName = null)
+    {
+        BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+        IEnumerable<Delegate> handlers = eventName == null
+            ? ((Delegate)typeof(SceneManager).GetField("sceneLoaded", flags).GetValue(null)).GetInvocationList()
+            : ((Dictionary<string, List<Action<object[]>>>)typeof(EventManager).GetField("handlers", flags).GetValue(EventManager.Instance))[eventName];
+        return handlers.Count(h => h.Target is UnityEngine.Object o && o == null);
     }
 
     protected static GameObject Find(string path) => Host.Find(path);
