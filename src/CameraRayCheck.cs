@@ -27,6 +27,8 @@ public class CameraRayCheck : MonoBehaviour
             {
                 if (wall != null)
                 {
+                    Tweener old = doFade;
+                    old.OnRewind(() => old.Kill());
                     doFade.PlayBackwards();
                 }
                 var item = hit.transform.GetComponent<MeshRenderer>();

@@ -114,7 +114,6 @@ public class UICarPanel : UIPanel
                 //重新开始
                 tempIndex = 0;
             }
-            effects[unlocked[tempIndex]].SetActive(true);
             // On the first step of a loop, the previous highlight is the last locked car.
             if (tempIndex - 1 < 0)
             {
@@ -124,6 +123,7 @@ public class UICarPanel : UIPanel
             {
                 effects[unlocked[tempIndex - 1]].SetActive(false);
             }
+            effects[unlocked[tempIndex]].SetActive(true);
 
         }, () =>
         {

@@ -26,6 +26,10 @@ public class WorldSpaceCanvas : MonoBehaviour
     {
         SetMaterial();
     }
+    void OnDestroy()
+    {
+        Destroy(_material);
+    }
     void LateUpdate()
     {
         UpdateTransform(Camera.main);

@@ -14,6 +14,7 @@ namespace DG.Tweening
         internal bool autoKill = true;
         internal bool speedBased;
         internal TweenCallback onComplete;
+        internal TweenCallback onRewind;
         internal bool killed;
         internal bool inSequence;
         private bool playing = true;
@@ -50,6 +51,11 @@ namespace DG.Tweening
         {
             backwards = true;
             playing = true;
+        }
+
+        public void Kill()
+        {
+            killed = true;
         }
 
         public void Restart(bool includeDelay = true)
@@ -108,6 +114,7 @@ namespace DG.Tweening
                 position = 0;
                 playing = false;
                 Apply(Eased(0));
+                onRewind?.Invoke();
             }
             else if (!backwards && position >= total - 1e-4f)
             {

@@ -39,5 +39,11 @@ namespace DG.Tweening
             t.onComplete = action;
             return t;
         }
+
+        public static T OnRewind<T>(this T t, TweenCallback action) where T : Tween
+        {
+            t.onRewind = action;
+            return t;
+        }
     }
 }
