@@ -32,8 +32,7 @@ public class UITotalScore : UIPanel
     private void Start()
     {
         uIHide = GetComponent<UIHide>();
-        // Subscribes on Start and unsubscribes on destroy, so the panel reopens after each scene load
-        // for as long as it exists.
+        // The panel reopens after each scene load for as long as it exists.
         SceneManager.sceneLoaded += OnSceneLoad;
     }
 
