@@ -58,7 +58,7 @@ public class UIBackpack : UIPanel
 		SceneManager.sceneLoaded -= OnSceneLoad;
 	}
 
-	private void OnSceneLoad(Scene scnen, LoadSceneMode mode)
+	private void OnSceneLoad(Scene scene, LoadSceneMode mode)
 	{
 		Open();
 	}

@@ -56,7 +56,7 @@ public class UICar : UIPanel
 		SceneManager.sceneLoaded -= OnSceneLoad;
 	}
 
-	private void OnSceneLoad(Scene scnen, LoadSceneMode mode)
+	private void OnSceneLoad(Scene scene, LoadSceneMode mode)
 	{
 		Open();
 	}

@@ -35,7 +35,7 @@ public class UICurScore : UIPanel
 		SceneManager.sceneLoaded -= OnSceneLoad;
 	}
 
-	private void OnSceneLoad(Scene scnen, LoadSceneMode mode)
+	private void OnSceneLoad(Scene scene, LoadSceneMode mode)
 	{
 		Close();
 	}

@@ -26,7 +26,7 @@ public class UIGuide : UIPanel
 	/// <summary>
 	/// Every scene load brings the hint back and starts its music clip.
 	/// </summary>
-	private void OnSceneLoad(Scene scnen, LoadSceneMode mode)
+	private void OnSceneLoad(Scene scene, LoadSceneMode mode)
 	{
 		base.gameObject.SetActive(value: true);
 		MonoSingleton<AudioManager>.Instance.PlayMusic(audioClip);

@@ -28,7 +28,7 @@ public class UIMask : UIPanel
         SceneManager.sceneLoaded -= OnSceneLoad;
     }
 
-    private void OnSceneLoad(Scene scnen, LoadSceneMode mode)
+    private void OnSceneLoad(Scene scene, LoadSceneMode mode)
     {
         // Reactivated first because the fade's completion deactivates the object; the tween needs
         // it visible again.

@@ -74,7 +74,7 @@ public class UIProcess : UIPanel
 		SceneManager.sceneLoaded -= OnSceneLoad;
 	}
 
-	private void OnSceneLoad(Scene scnen, LoadSceneMode mode)
+	private void OnSceneLoad(Scene scene, LoadSceneMode mode)
 	{
 		Close();
 	}

@@ -57,7 +57,7 @@ public class UISkin : UIPanel
 		SceneManager.sceneLoaded -= OnSceneLoad;
 	}
 
-	private void OnSceneLoad(Scene scnen, LoadSceneMode mode)
+	private void OnSceneLoad(Scene scene, LoadSceneMode mode)
 	{
 		Open();
 	}

@@ -41,7 +41,7 @@ public class UITotalScore : UIPanel
         SceneManager.sceneLoaded -= OnSceneLoad;
     }
 
-    private void OnSceneLoad(Scene scnen, LoadSceneMode mode)
+    private void OnSceneLoad(Scene scene, LoadSceneMode mode)
     {
         Open();
     }
