@@ -48,7 +48,7 @@ public class UICarPanel : UIPanel
                 btRangeUnlock.interactable = false;
 
                 GameManager.Instance.playerData.score = GameManager.Instance.playerData.score - unlockNeedScore;
-                RangeLock();
+                RangeUnlock();
             }
         });
 
@@ -82,48 +82,48 @@ public class UICarPanel : UIPanel
         }
     }
 
-    private void RangeLock()
+    private void RangeUnlock()
     {
         //1.获取未解锁的下标
-        List<int> unlocked = new List<int>();
+        List<int> locked = new List<int>();
         // The 9 here must match the car limit checked before unlocking.
         for (int i = 0; i < 9; i++)
         {
             if (!GameManager.Instance.playerData.unlockedCarID.Contains(i))
             {
-                unlocked.Add(i);
+                locked.Add(i);
             }
         }
 
         //2.等概率解锁随机皮肤
-        int random = Random.Range(0, unlocked.Count);
+        int random = Random.Range(0, locked.Count);
         // random indexes the locked list; targetID is the actual car ID.
-        var targetID = unlocked[random];//这是未解锁数组的下标，映射到cars数组中就是基本的ID
+        var targetID = locked[random];//这是未解锁数组的下标，映射到cars数组中就是基本的ID
 
         //3.表现效果 -- 重复效果N秒
-        int tempIndex = -1;
+        int highlightIndex = -1;
         // Ticks every 0.25s, cycling the highlight through locked cars: one full loop plus random
         // steps, so it stops on index random. E.g. 4 locked, random 2: 7 ticks ending on
-        // unlocked[2].
-        RepeatAction.Excute(this, 0.25f, unlocked.Count + 1 + random, () =>
+        // locked[2].
+        RepeatAction.Excute(this, 0.25f, locked.Count + 1 + random, () =>
         {
             //播放移动的special特效帧动画
-            tempIndex++;
-            if (tempIndex >= unlocked.Count)
+            highlightIndex++;
+            if (highlightIndex >= locked.Count)
             {
                 //重新开始
-                tempIndex = 0;
+                highlightIndex = 0;
             }
             // On the first step of a loop, the previous highlight is the last locked car.
-            if (tempIndex - 1 < 0)
+            if (highlightIndex - 1 < 0)
             {
-                effects[unlocked[unlocked.Count - 1]].SetActive(false);
+                effects[locked[locked.Count - 1]].SetActive(false);
             }
             else
             {
-                effects[unlocked[tempIndex - 1]].SetActive(false);
+                effects[locked[highlightIndex - 1]].SetActive(false);
             }
-            effects[unlocked[tempIndex]].SetActive(true);
+            effects[locked[highlightIndex]].SetActive(true);
 
         }, () =>
         {
