@@ -11,30 +11,30 @@ public class UISetting : UIPanel
 
 	private Button btOpen;
 
-	private bool isOK;
+	private bool isOpen;
 
 	/// <summary>
-	/// Shrinks the menu back to the collapsed 120 height. isOK changes only when a tween ends, so
+	/// Shrinks the menu back to the collapsed 120 height. isOpen changes only when a tween ends, so
 	/// clicks during a tween do nothing.
 	/// </summary>
 	public override void Close()
 	{
-		if (isOK)
+		if (isOpen)
 		{
 			base.transform.GetComponent<RectTransform>().DOSizeDelta(new Vector2(116f, 120f), 0.2f).OnComplete(delegate
 			{
-				isOK = false;
+				isOpen = false;
 			});
 		}
 	}
 
 	public override void Open()
 	{
-		if (!isOK)
+		if (!isOpen)
 		{
 			base.transform.GetComponent<RectTransform>().DOSizeDelta(new Vector2(116f, 361f), 0.2f).OnComplete(delegate
 			{
-				isOK = true;
+				isOpen = true;
 			});
 		}
 	}
@@ -46,7 +46,7 @@ public class UISetting : UIPanel
 	private void Start()
 	{
 		btOpen = GetComponentInChildren<Button>();
-		// Open and Close are both called on click. Only the one matching the current isOK starts,
+		// Open and Close are both called on click. Only the one matching the current isOpen starts,
 		// so the click toggles the menu.
 		btOpen.onClick.AddListener(delegate
 		{
@@ -77,7 +77,7 @@ public class UISetting : UIPanel
 		});
 		// Listeners are attached before the initial state is set, so setting it may also write the
 		// same value back to AudioManager.
-		volume.isOn = ((MonoSingleton<AudioManager>.Instance.totalVolume == 1f) ? true : false);
-		shake.isOn = ((MonoSingleton<AudioManager>.Instance.isShake == 1) ? true : false);
+		volume.isOn = MonoSingleton<AudioManager>.Instance.totalVolume == 1f;
+		shake.isOn = MonoSingleton<AudioManager>.Instance.isShake == 1;
 	}
 }
