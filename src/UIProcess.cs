@@ -99,15 +99,14 @@ public class UIProcess : UIPanel
 	/// </summary>
 	private void ProcessInit()
 	{
-		Item[] array = Object.FindObjectsOfType<Item>();
-		int num = 0;
-		Item[] array2 = array;
-		foreach (Item item in array2)
+		Item[] items = Object.FindObjectsOfType<Item>();
+		int itemCount = 0;
+		foreach (Item item in items)
 		{
-			num++;
+			itemCount++;
 		}
 		sliderProcess.minValue = 0f;
-		sliderProcess.maxValue = num;
+		sliderProcess.maxValue = itemCount;
 		sliderProcess.value = 0f;
 	}
 
@@ -118,10 +117,10 @@ public class UIProcess : UIPanel
 	private void GameHandleInit()
 	{
 		gameHandle.SetActive(value: true);
-		int num = MonoSingleton<GameManager>.Instance.playerData.gameHandle + curGetGameHandle;
+		int handleCount = MonoSingleton<GameManager>.Instance.playerData.gameHandle + curGetGameHandle;
 		for (int i = 0; i < 3; i++)
 		{
-			if (num > i)
+			if (handleCount > i)
 			{
 				gameHandle.transform.GetChild(i).GetComponent<Toggle>().isOn = true;
 			}
