@@ -52,9 +52,8 @@ public class GameManager : MonoSingleton<GameManager>
     void UpdateSceneName()
     {
         //根据当前场景等级获取对应场景名
-        int temp = (Instance.playerData.curSceneLevel-1) % levelIndex.Length;
-        string str = "level_" + levelIndex[temp];
-        Instance.playerData.curScene = str;
+        int index = (Instance.playerData.curSceneLevel-1) % levelIndex.Length;
+        Instance.playerData.curScene = "level_" + levelIndex[index];
     }
 
     //下一关

@@ -22,8 +22,7 @@ public class Item : MonoBehaviour
         scale = transform.localScale;
         // Items start at zero scale and pop in after a random 0.65 to 1 second delay.
         transform.localScale = Vector3.zero;
-        float temp = UnityEngine.Random.Range(0.65f, 1);
-        transform.DOScale(scale* 1.3f, 0.2f).SetDelay(temp).OnComplete(() =>
+        transform.DOScale(scale* 1.3f, 0.2f).SetDelay(UnityEngine.Random.Range(0.65f, 1)).OnComplete(() =>
          {
              transform.DOScale(scale, 0.1f);
          });
