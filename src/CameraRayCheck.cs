@@ -3,14 +3,14 @@ using UnityEngine;
 
 public class CameraRayCheck : MonoBehaviour
 {
-    private int targetMask;
+    private int wallMask;
     private Tweener doFade;
     private bool isFade;
     private Player target;
     private Transform wall;
     void Start ()
     {
-        targetMask = LayerMask.GetMask("Wall");
+        wallMask = LayerMask.GetMask("Wall");
         target = FindObjectOfType<Player>();
     }
 	void Update ()
@@ -21,7 +21,7 @@ public class CameraRayCheck : MonoBehaviour
             return;
         }
         RaycastHit hit;
-        if (Physics.Raycast(transform.position, target.transform.position- transform.position,out hit, 100,targetMask))
+        if (Physics.Raycast(transform.position, target.transform.position- transform.position,out hit, 100,wallMask))
         {
             if (hit.transform != wall)
             {
@@ -31,9 +31,9 @@ public class CameraRayCheck : MonoBehaviour
                     old.OnRewind(() => old.Kill());
                     doFade.PlayBackwards();
                 }
-                var item = hit.transform.GetComponent<MeshRenderer>();
+                var wallRenderer = hit.transform.GetComponent<MeshRenderer>();
 
-                doFade = item.material.DOFade(0.5f, 0.5f);
+                doFade = wallRenderer.material.DOFade(0.5f, 0.5f);
                 doFade.SetAutoKill(false);
                 wall = hit.transform;
             }
