@@ -29,7 +29,7 @@ public class GameManager : MonoSingleton<GameManager>
             // Parses what OnApplicationPause wrote with DateTime.Now.ToString(), so both rely on
             // the same current culture.
             DateTime t1 = DateTime.Parse(str);
-            if (!IsOneDay(t1,DateTime.Now))
+            if (!IsSameDay(t1,DateTime.Now))
             {
                 Debug.Log("恢复奖励次数");
                 playerData.carVideoRewardTimes = 10;
@@ -124,7 +124,7 @@ public class GameManager : MonoSingleton<GameManager>
     /// <summary>
     /// Compares calendar date only, so a minute either side of midnight counts as a new day.
     /// </summary>
-    private bool IsOneDay(DateTime t1, DateTime t2)
+    private bool IsSameDay(DateTime t1, DateTime t2)
     {
         return t1.Year == t2.Year && t1.Month == t2.Month && t1.Day == t2.Day;
     }
