@@ -6,7 +6,7 @@ public class Backpack : MonoBehaviour
 {
     private Tweener tweener;
     public Player player;
-    public void PickUpAnima()
+    public void PickUpAnim()
     {
         if (player == null)
         {

@@ -55,7 +55,7 @@ public class Item : MonoBehaviour
             if (target.position == transform.position)
             {
                 Singleton<EventManager>.Instance.Dispatch("AddScore", itemAtr.score);
-                target.GetComponent<Player>().backpack.PickUpAnima();
+                target.GetComponent<Player>().backpack.PickUpAnim();
                 Destroy(gameObject);
                 // Scoring happens here, after the fly-in, not at pickup time.
                 end = false;
