@@ -70,9 +70,9 @@ public class UIBackpackReward : UIPanel
         GameManager.Instance.playerData.curBackpackAddReward += 0.1f;
 
         //解锁下一个背包，背包改成新背包
-        int skinID = curMaxBackpackSkin() + 1;
-        GameManager.Instance.playerData.unlockedBackpackID.Add(skinID);
-        GameManager.Instance.playerData.backpackID = skinID;
+        int backpackID = curMaxBackpackSkin() + 1;
+        GameManager.Instance.playerData.unlockedBackpackID.Add(backpackID);
+        GameManager.Instance.playerData.backpackID = backpackID;
         EventManager.Instance.Dispatch("NewBackpack", null);
         Close();
     }

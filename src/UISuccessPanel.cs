@@ -116,10 +116,10 @@ public class UISuccessPanel :UIPanel
     public void VideoReward()
     {
         //涉及到金币统一进行修改
-        int v = MonoSingleton<GameManager>.Instance.playerData.showVideo - 3;
+        int times = MonoSingleton<GameManager>.Instance.playerData.showVideo - 3;
         // Undoes part of the ad counter, so watching a reward video delays the next full-screen
         // ad. For example, 4 becomes 1.
-        MonoSingleton<GameManager>.Instance.playerData.showVideo = Mathf.Clamp(v, 0, 5);
+        MonoSingleton<GameManager>.Instance.playerData.showVideo = Mathf.Clamp(times, 0, 5);
         // A score of 187 at rate 4 adds 748.
         MonoSingleton<GameManager>.Instance.playerData.score += total * videoRate;
         MonoSingleton<GameManager>.Instance.NextLevel();
