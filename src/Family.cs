@@ -86,7 +86,7 @@ public class Family : MonoBehaviour
             light.range = realTimeCheckRadius;
             // Rays start one unit up so the floor is not hit; only the centre and the two cone
             // edges are tested, so a wall between them does not clip the cone.
-            if (Physics.Raycast(transform.position + new Vector3(0, 1f, 0f), transform.forward, out hit, checkRadius, wallMask))
+            if (Physics.Raycast(transform.position + Vector3.up, transform.forward, out hit, checkRadius, wallMask))
             {
                 if (hit.distance < realTimeCheckRadius)
                 {
@@ -95,7 +95,7 @@ public class Family : MonoBehaviour
                 }
             }
 
-            if (Physics.Raycast(transform.position + new Vector3(0, 1f, 0), rightDir, out hit, checkRadius, wallMask))
+            if (Physics.Raycast(transform.position + Vector3.up, rightDir, out hit, checkRadius, wallMask))
             {
                 if (hit.distance < realTimeCheckRadius)
                 {
@@ -104,7 +104,7 @@ public class Family : MonoBehaviour
                 }
             }
 
-            if (Physics.Raycast(transform.position + new Vector3(0, 1f, 0), leftDir, out hit, checkRadius, wallMask))
+            if (Physics.Raycast(transform.position + Vector3.up, leftDir, out hit, checkRadius, wallMask))
             {
                 if (hit.distance < realTimeCheckRadius)
                 {

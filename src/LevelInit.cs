@@ -9,6 +9,6 @@ public class LevelInit : MonoBehaviour
     void Awake()
     {
         // Spawns the player prefab under this level at its set position.
-        Instantiate(player,pos,Quaternion.Euler(0,0,0),transform);
+        Instantiate(player,pos,Quaternion.identity,transform);
     }
 }
