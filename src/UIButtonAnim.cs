@@ -13,11 +13,11 @@ public class UIButtonAnim : MonoBehaviour
 
 	private void OnEnable()
 	{
-		base.transform.localScale = Vector3.zero;
-		base.transform.DOScale(Vector3.one * 1.1f, 0.2f).SetDelay(delay)
+		transform.localScale = Vector3.zero;
+		transform.DOScale(Vector3.one * 1.1f, 0.2f).SetDelay(delay)
 			.OnComplete(delegate
 			{
-				base.transform.DOScale(Vector3.one, 0.1f).OnComplete(delegate
+				transform.DOScale(Vector3.one, 0.1f).OnComplete(delegate
 				{
 					callback();
 				});

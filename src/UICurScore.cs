@@ -53,20 +53,20 @@ public class UICurScore : UIPanel
 			txtScore.text = setValue + string.Empty;
 		}, curScore, 0.5f);
 		// A short squash to 0.8 and back marks each gain.
-		base.transform.DOScale(0.8f, 0.1f).OnComplete(delegate
+		transform.DOScale(0.8f, 0.1f).OnComplete(delegate
 		{
-			base.transform.DOScale(1f, 0.1f);
+			transform.DOScale(1f, 0.1f);
 		});
 	}
 
 	public override void Close()
 	{
-		base.gameObject.SetActive(value: false);
+		gameObject.SetActive(value: false);
 	}
 
 	public override void Open()
 	{
-		base.gameObject.SetActive(value: true);
+		gameObject.SetActive(value: true);
 	}
 
 	public override void Refresh()

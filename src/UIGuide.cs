@@ -28,7 +28,7 @@ public class UIGuide : UIPanel
 	/// </summary>
 	private void OnSceneLoad(Scene scene, LoadSceneMode mode)
 	{
-		base.gameObject.SetActive(value: true);
+		gameObject.SetActive(value: true);
 		MonoSingleton<AudioManager>.Instance.PlayMusic(audioClip);
 	}
 
@@ -56,7 +56,7 @@ public class UIGuide : UIPanel
 
 	public override void Open()
 	{
-		base.gameObject.SetActive(value: true);
+		gameObject.SetActive(value: true);
 	}
 
 	/// <summary>
@@ -66,7 +66,7 @@ public class UIGuide : UIPanel
 	{
 		tweener.Pause();
 		joystick.OnBeginDragHandler -= Close;
-		base.gameObject.SetActive(value: false);
+		gameObject.SetActive(value: false);
 		MonoSingleton<UIManager>.Instance.Close<UITotalScore>();
 		MonoSingleton<UIManager>.Instance.Close<UISkin>();
 		MonoSingleton<UIManager>.Instance.Close<UICar>();

@@ -13,36 +13,36 @@ public class UIHide : MonoBehaviour
 
 	private void Start()
 	{
-		xOrigin = base.transform.localPosition.x;
+		xOrigin = transform.localPosition.x;
 	}
 
 	public void Hide()
 	{
-		if (base.gameObject.activeSelf)
+		if (gameObject.activeSelf)
 		{
 			// Slides by xOffsetHide from the current position and deactivates only when the slide
 			// ends.
-			base.transform.DOLocalMoveX(base.transform.localPosition.x + xOffsetHide, 0.3f).OnComplete(delegate
+			transform.DOLocalMoveX(transform.localPosition.x + xOffsetHide, 0.3f).OnComplete(delegate
 			{
-				base.gameObject.SetActive(false);
+				gameObject.SetActive(false);
 			});
 		}
 	}
 
 	public void Show()
 	{
-		if (!base.gameObject.activeSelf)
+		if (!gameObject.activeSelf)
 		{
-			base.gameObject.SetActive(true);
+			gameObject.SetActive(true);
 			// Starts each show from xOffsetInit so the slide-in always runs the same distance.
-			base.transform.localPosition = new Vector3(xOffsetInit, base.transform.localPosition.y, 0f);
+			transform.localPosition = new Vector3(xOffsetInit, transform.localPosition.y, 0f);
 			if (isStartHide)
 			{
 				// Panels that start hidden have no usable origin from Start, so they always slide
 				// to x = 0.
 				xOrigin = 0f;
 			}
-			base.transform.DOLocalMoveX(xOrigin, 0.3f);
+			transform.DOLocalMoveX(xOrigin, 0.3f);
 		}
 	}
 }

@@ -39,7 +39,7 @@ public class UIProcess : UIPanel
 		{
 			// Refresh sets values while the panel is still inactive, so those changes do not count
 			// toward stars.
-			if (base.gameObject.activeSelf)
+			if (gameObject.activeSelf)
 			{
 				if (value / sliderProcess.maxValue >= 1f)
 				{
@@ -133,7 +133,7 @@ public class UIProcess : UIPanel
 
 	public override void Close()
 	{
-		base.gameObject.SetActive(value: false);
+		gameObject.SetActive(value: false);
 	}
 
 	public override void Open()
@@ -141,7 +141,7 @@ public class UIProcess : UIPanel
 		// Refresh runs before activation so stars and progress are reset without firing star
 		// logic.
 		Refresh();
-		base.gameObject.SetActive(value: true);
+		gameObject.SetActive(value: true);
 	}
 
 	public override void Refresh()

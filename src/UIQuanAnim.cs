@@ -15,7 +15,7 @@ public class UIQuanAnim : MonoBehaviour
 	{
 		// Speed scales the swing angle, not the period: Speed 1 rocks 0 to 180 degrees and back
 		// every 2 seconds.
-		tweener = base.transform.DOLocalRotate(new Vector3(0f, 0f, 180f * Speed), 2f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
+		tweener = transform.DOLocalRotate(new Vector3(0f, 0f, 180f * Speed), 2f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
 	}
 
 	private void OnDisable()

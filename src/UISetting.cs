@@ -21,7 +21,7 @@ public class UISetting : UIPanel
 	{
 		if (isOpen)
 		{
-			base.transform.GetComponent<RectTransform>().DOSizeDelta(new Vector2(116f, 120f), 0.2f).OnComplete(delegate
+			transform.GetComponent<RectTransform>().DOSizeDelta(new Vector2(116f, 120f), 0.2f).OnComplete(delegate
 			{
 				isOpen = false;
 			});
@@ -32,7 +32,7 @@ public class UISetting : UIPanel
 	{
 		if (!isOpen)
 		{
-			base.transform.GetComponent<RectTransform>().DOSizeDelta(new Vector2(116f, 361f), 0.2f).OnComplete(delegate
+			transform.GetComponent<RectTransform>().DOSizeDelta(new Vector2(116f, 361f), 0.2f).OnComplete(delegate
 			{
 				isOpen = true;
 			});

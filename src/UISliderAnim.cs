@@ -18,7 +18,7 @@ public class UISliderAnim : MonoBehaviour
 		// The slider maximum equals the stored score, so the bar ends full; a score of 0 gives an
 		// empty bar.
 		Num = MonoSingleton<GameManager>.Instance.playerData.score;
-		slider = base.GetComponent<Slider>();
+		slider = GetComponent<Slider>();
 		slider.maxValue = Num;
 		slider.value = 0f;
 		// The counter is cast to int, so scores above the int range would not read back correctly.
