@@ -40,16 +40,16 @@ public class UIBackpack : UIPanel
 			MonoSingleton<UIManager>.Instance.Close<UISkin>();
 			MonoSingleton<UIManager>.Instance.Close<UICar>();
 			MonoSingleton<UIManager>.Instance.Close<UIBackpack>();
-			effect.SetActive(value: false);
-			newIcon.SetActive(value: false);
+			effect.SetActive(false);
+			newIcon.SetActive(false);
 		});
 		// Slides back in on every scene load until the button is destroyed.
 		SceneManager.sceneLoaded += OnSceneLoad;
 		// Any "NewBackpack" event lights the marker until the button is pressed.
 		Singleton<EventManager>.Instance.Regist("NewBackpack", delegate
 		{
-			effect.SetActive(value: true);
-			newIcon.SetActive(value: true);
+			effect.SetActive(true);
+			newIcon.SetActive(true);
 		});
 	}
 

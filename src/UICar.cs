@@ -38,16 +38,16 @@ public class UICar : UIPanel
 			MonoSingleton<UIManager>.Instance.Close<UISkin>();
 			MonoSingleton<UIManager>.Instance.Close<UICar>();
 			MonoSingleton<UIManager>.Instance.Close<UIBackpack>();
-			effect.SetActive(value: false);
-			newIcon.SetActive(value: false);
+			effect.SetActive(false);
+			newIcon.SetActive(false);
 		});
 		// Slides back in on every scene load until the button is destroyed.
 		SceneManager.sceneLoaded += OnSceneLoad;
 		// A "NewCar" event shows the marker until the player opens the car panel.
 		Singleton<EventManager>.Instance.Regist("NewCar", delegate
 		{
-			effect.SetActive(value: true);
-			newIcon.SetActive(value: true);
+			effect.SetActive(true);
+			newIcon.SetActive(true);
 		});
 	}
 

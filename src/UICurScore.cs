@@ -61,12 +61,12 @@ public class UICurScore : UIPanel
 
 	public override void Close()
 	{
-		gameObject.SetActive(value: false);
+		gameObject.SetActive(false);
 	}
 
 	public override void Open()
 	{
-		gameObject.SetActive(value: true);
+		gameObject.SetActive(true);
 	}
 
 	public override void Refresh()

@@ -28,7 +28,7 @@ public class UIGuide : UIPanel
 	/// </summary>
 	private void OnSceneLoad(Scene scene, LoadSceneMode mode)
 	{
-		gameObject.SetActive(value: true);
+		gameObject.SetActive(true);
 		MonoSingleton<AudioManager>.Instance.PlayMusic(audioClip);
 	}
 
@@ -46,7 +46,7 @@ public class UIGuide : UIPanel
 			// The tween is kept rather than killed so later enables can restart the same hand
 			// loop.
 			tweener = hand.DOLocalMoveX(150f, 1f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart)
-				.SetAutoKill(autoKillOnCompletion: false);
+				.SetAutoKill(false);
 		}
 		else
 		{
@@ -56,7 +56,7 @@ public class UIGuide : UIPanel
 
 	public override void Open()
 	{
-		gameObject.SetActive(value: true);
+		gameObject.SetActive(true);
 	}
 
 	/// <summary>
@@ -66,7 +66,7 @@ public class UIGuide : UIPanel
 	{
 		tweener.Pause();
 		joystick.OnBeginDragHandler -= Close;
-		gameObject.SetActive(value: false);
+		gameObject.SetActive(false);
 		MonoSingleton<UIManager>.Instance.Close<UITotalScore>();
 		MonoSingleton<UIManager>.Instance.Close<UISkin>();
 		MonoSingleton<UIManager>.Instance.Close<UICar>();

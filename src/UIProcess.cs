@@ -116,7 +116,7 @@ public class UIProcess : UIPanel
 	/// </summary>
 	private void GameHandleInit()
 	{
-		gameHandle.SetActive(value: true);
+		gameHandle.SetActive(true);
 		int handleCount = MonoSingleton<GameManager>.Instance.playerData.gameHandle + curGetGameHandle;
 		for (int i = 0; i < 3; i++)
 		{
@@ -133,7 +133,7 @@ public class UIProcess : UIPanel
 
 	public override void Close()
 	{
-		gameObject.SetActive(value: false);
+		gameObject.SetActive(false);
 	}
 
 	public override void Open()
@@ -141,7 +141,7 @@ public class UIProcess : UIPanel
 		// Refresh runs before activation so stars and progress are reset without firing star
 		// logic.
 		Refresh();
-		gameObject.SetActive(value: true);
+		gameObject.SetActive(true);
 	}
 
 	public override void Refresh()

@@ -40,15 +40,15 @@ public class UISkin : UIPanel
 			MonoSingleton<UIManager>.Instance.Close<UISkin>();
 			MonoSingleton<UIManager>.Instance.Close<UICar>();
 			MonoSingleton<UIManager>.Instance.Close<UIBackpack>();
-			effect.SetActive(value: false);
-			newIcon.SetActive(value: false);
+			effect.SetActive(false);
+			newIcon.SetActive(false);
 		});
 		SceneManager.sceneLoaded += OnSceneLoad;
 		// A "NewSkin" event shows the marker until the player opens the skin panel.
 		Singleton<EventManager>.Instance.Regist("NewSkin", delegate
 		{
-			effect.SetActive(value: true);
-			newIcon.SetActive(value: true);
+			effect.SetActive(true);
+			newIcon.SetActive(true);
 		});
 	}
 

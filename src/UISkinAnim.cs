@@ -104,18 +104,18 @@ public class UISkinAnim : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
 		// At an end page only one arrow shows, so paging can never leave the range 0 to 2.
 		if (curPage == 0)
 		{
-			btLeft.gameObject.SetActive(value: true);
-			btRight.gameObject.SetActive(value: false);
+			btLeft.gameObject.SetActive(true);
+			btRight.gameObject.SetActive(false);
 		}
 		else if (curPage == 2)
 		{
-			btLeft.gameObject.SetActive(value: false);
-			btRight.gameObject.SetActive(value: true);
+			btLeft.gameObject.SetActive(false);
+			btRight.gameObject.SetActive(true);
 		}
 		else
 		{
-			btLeft.gameObject.SetActive(value: true);
-			btRight.gameObject.SetActive(value: true);
+			btLeft.gameObject.SetActive(true);
+			btRight.gameObject.SetActive(true);
 		}
 	}
 
@@ -150,13 +150,13 @@ public class UISkinAnim : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
 			curPage--;
 			if (curPage == 0)
 			{
-				btLeft.gameObject.SetActive(value: true);
-				btRight.gameObject.SetActive(value: false);
+				btLeft.gameObject.SetActive(true);
+				btRight.gameObject.SetActive(false);
 			}
 			else
 			{
-				btLeft.gameObject.SetActive(value: true);
-				btRight.gameObject.SetActive(value: true);
+				btLeft.gameObject.SetActive(true);
+				btRight.gameObject.SetActive(true);
 			}
 			// Setting the new toggle on leaves the toggle group to turn the old one off.
 			toggles[curPage].isOn = true;
@@ -194,13 +194,13 @@ public class UISkinAnim : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
 			curPage++;
 			if (curPage == 2)
 			{
-				btLeft.gameObject.SetActive(value: false);
-				btRight.gameObject.SetActive(value: true);
+				btLeft.gameObject.SetActive(false);
+				btRight.gameObject.SetActive(true);
 			}
 			else
 			{
-				btLeft.gameObject.SetActive(value: true);
-				btRight.gameObject.SetActive(value: true);
+				btLeft.gameObject.SetActive(true);
+				btRight.gameObject.SetActive(true);
 			}
 			toggles[curPage].isOn = true;
 		}
