@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Three-page skin carousel spaced 850 units apart, with the visible page at x = 0.
 /// </summary>
-public class UISkinAnim : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler, IEventSystemHandler
+public class UISkinAnim : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
 {
 	public List<GameObject> Pages = new List<GameObject>();
 
