@@ -42,8 +42,7 @@ public class PlayerData
         string path = Application.persistentDataPath + "/player.data";
         if (File.Exists(path))
         {
-            PlayerData data = SerializeUtil.BinaryDes(path) as PlayerData;
-            return data;
+            return SerializeUtil.BinaryDes(path) as PlayerData;
         }
         return new PlayerData();
     }
